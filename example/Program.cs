@@ -75,11 +75,6 @@ public static class Program {
 		return float.Parse(word, CultureInfo.InvariantCulture);
 	}
 
-	static GameObject[] Make(params string[] names)
-	{
-		return names.Select(name => new GameObject(name)).ToArray();
-	}
-
 	static GameObject Hidden(string name)
 	{
 		GameObject made = new GameObject(name);
@@ -87,12 +82,17 @@ public static class Program {
 		return made;
 	}
 
-	static GameObject[] Numbered(string name, int count, int shown)
+	static GameObject[] ShowOnly(int shown, params string[] names)
 	{
-		GameObject[] made = Make(Enumerable.Range(0, count).Select(i => name + i).ToArray());
+		GameObject[] made = names.Select(name => new GameObject(name)).ToArray();
 		foreach (GameObject o in made)
 			o.SetActive(o == made[shown]);
 		return made;
+	}
+
+	static GameObject[] Numbered(string name, int count)
+	{
+		return ShowOnly(0, Enumerable.Range(0, count).Select(i => name + i).ToArray());
 	}
 
 	static void Menu()
@@ -101,11 +101,9 @@ public static class Program {
 		menu.AddComponent<AudioSource>();
 		mainMenu script = menu.AddComponent<mainMenu>();
 		script.Buttonaudiclip = new AudioClip { name = "click" };
-		script.Panels = Make("loading", "main", "doctors", "patients", "checkup", "ot", "quit");
-		foreach (GameObject panel in script.Panels)
-			panel.SetActive(panel.name == "main");
-		script.doctors = Numbered("doctor", 3, 0);
-		script.patient = Numbered("patient", 2, 0);
+		script.Panels = ShowOnly(1, "loading", "main", "doctors", "patients", "checkup", "ot", "quit");
+		script.doctors = Numbered("doctor", 3);
+		script.patient = Numbered("patient", 2);
 		script.soundOnOff = new[] { new Sprite { name = "sound on" }, new Sprite { name = "sound off" } };
 		script.soundBtn = new GameObject("soundBtn");
 		script.soundBtn.AddComponent<Image>();
@@ -130,8 +128,8 @@ public static class Program {
 		objs.nursePanelText = new GameObject("nursePanelText").AddComponent<Text>();
 		objs.nursePanelText.text = "Hello Doctor! This child is not well. Please make the child fine.";
 		objs.nursePanelText.gameObject.AddComponent<Typetext>().letterPause = 0.05f;
-		script.Steps = Numbered("step", 7, 0);
-		script.MikeBodyParts = Numbered("child", 7, 0);
+		script.Steps = Numbered("step", 7);
+		script.MikeBodyParts = Numbered("child", 7);
 		script.pausedPanel = Hidden("pausedPanel");
 		objs.oxygenTube.AddComponent<oxygenScript>();
 		objs.StethoscopeObj.AddComponent<Stethoscope>();

@@ -248,8 +248,9 @@ namespace UnityEngine {
 				component.GetType().GetMethod("Start", AnyMethod)?.Invoke(component, null);
 
 			time += Frame * Time.timeScale;
-			List<(double due, Action resume)> due = waits.FindAll(wait => wait.due <= time + 1e-6);
-			waits.RemoveAll(wait => wait.due <= time + 1e-6);
+			Predicate<(double due, Action resume)> isDue = wait => wait.due <= time + 1e-6;
+			List<(double due, Action resume)> due = waits.FindAll(isDue);
+			waits.RemoveAll(isDue);
 			foreach ((double due, Action resume) wait in due)
 				wait.resume();
 		}
