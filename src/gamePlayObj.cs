@@ -107,8 +107,8 @@ public class gamePlayObj : MonoBehaviour {
 			StethoscopeObj.SetActive (false);
 
 			timerSlider.value = 0;
-						// Needs gamePlayScript.instnace to be already assigned in this scene.
-						foreach (GameObject obj in gamePlayScript.instnace.MikeBodyParts)
+						// Needs gamePlayScript.instance to be already assigned in this scene.
+						foreach (GameObject obj in gamePlayScript.instance.MikeBodyParts)
 			{
 				obj.SetActive(false);
 			}
@@ -140,7 +140,7 @@ public class gamePlayObj : MonoBehaviour {
 	{
 		
 		thermoObj.SetActive (true);
-		gamePlayScript.instnace.Steps [0].SetActive (true);
+		gamePlayScript.instance.Steps [0].SetActive (true);
 		tempBtn.SetActive (false);
 		
 	}

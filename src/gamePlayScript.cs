@@ -5,13 +5,13 @@ public class gamePlayScript : MonoBehaviour {
 	public GameObject[] Steps;
 	public GameObject[] MikeBodyParts;
 	public static int gameSteps = 0;
-	public static gamePlayScript instnace;
+	public static gamePlayScript instance;
 
 	public GameObject pausedPanel;
 
 	// Use this for initialization
 	void Start () {
-		instnace = this;
+		instance = this;
 		foreach(GameObject ob in Steps)
 		{
 			ob.SetActive(false);
