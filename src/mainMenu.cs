@@ -33,7 +33,7 @@ public class mainMenu : MonoBehaviour {
 				
 
 		// A stored 0 or no stored value means sound is on, so sound starts on at first run.
-		isSound = PlayerPrefs.GetInt ("sound", 0) == 0 ? true : false;
+		isSound = PlayerPrefs.GetInt ("sound", 0) == 0;
 		if (isSound) {
 
 						soundBtn.GetComponent<Image> ().sprite = soundOnOff [0];
