@@ -20,7 +20,7 @@ public class Typetext : MonoBehaviour
 
     IEnumerator TypeText()
     {
-        foreach (char letter in message.ToCharArray())
+        foreach (char letter in message)
         {
             textComp.text += letter;
             // Waits one frame first, so each letter takes at least one frame even when letterPause
