@@ -18,8 +18,8 @@ public class oxygenScript : MonoBehaviour {
 	{
 		// z is depth from the camera, keeping the tube 17 units away.
 		Vector3 mousePos = new Vector3 (Input.mousePosition.x,Input.mousePosition.y,distance);
-		Vector3 obj = Camera.main.ScreenToWorldPoint (mousePos);
-		transform.position = obj;
+		Vector3 world = Camera.main.ScreenToWorldPoint (mousePos);
+		transform.position = world;
 	}
 	public void hideOxygenicon()
 	{
